@@ -1,0 +1,4 @@
+public static class MMusic
+{
+    public static float volume = 1;
+}

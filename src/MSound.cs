@@ -1,0 +1,4 @@
+public static class MSound
+{
+    public static float volume = 1;
+}
