@@ -1,0 +1,7 @@
+public class VolumeSliderScript : SliderBaseScript
+{
+    public override void OnValueChange(float a)
+    {
+        LinkedSound.SetVolume(a);
+    }
+}
