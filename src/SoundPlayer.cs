@@ -35,8 +35,7 @@ public class SoundPlayer : MonoBehaviour
 
     public void PlayAtPoint(AudioClip clip, Vector3 point)
     {
-        // This overload ignores MSound.volume; the other overload scales by it.
-        AudioSource.PlayClipAtPoint(clip, point);
+        AudioSource.PlayClipAtPoint(clip, point, MSound.volume);
     }
 
     public void PlayAtPoint(AudioClip clip, float volume, Vector3 point)
