@@ -60,6 +60,11 @@ public class LevelTests : GameTest
         Play("click EndRestart", "key F1", "wait 3");
         Assert.False(Active("ScorePanel"));
         Assert.True(Active("NextLevel"));
+
+        Play("click EndRestart");
+        GameMenu.Instance.OnEnd(10, 5);
+        Play("wait 3");
+        Assert.Equal(3, LevelsInfo.GetProgress(1));
     }
 
     [Fact]

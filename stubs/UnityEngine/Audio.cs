@@ -2,7 +2,6 @@
 // deltaTime times pitch, and one-shot sounds are printed.
 using System;
 using System.IO;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -51,26 +50,26 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    /// <summary>Reads a file:// address in the background.</summary>
+    /// <summary>Reads a file:// address; a local file is read at once.</summary>
     public class WWW
     {
         readonly string path;
-        readonly Task<byte[]> read;
+        public readonly byte[] bytes;
 
         public WWW(string url)
         {
             path = url.Substring("file://".Length);
-            read = Task.Run(() => File.ReadAllBytes(path));
+            bytes = File.ReadAllBytes(path);
         }
 
         public bool isDone
         {
-            get { return read.IsCompleted; }
+            get { return true; }
         }
 
         public float progress
         {
-            get { return isDone ? 1 : 0; }
+            get { return 1; }
         }
 
         public AudioClip audioClip
