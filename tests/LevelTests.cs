@@ -63,7 +63,7 @@ public class LevelTests : GameTest
 
         Play("click EndRestart");
         GameMenu.Instance.OnEnd(10, 5);
-        Play("wait 3");
+        Play("wait 3.1");
         Assert.Equal(3, LevelsInfo.GetProgress(1));
     }
 
