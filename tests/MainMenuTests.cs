@@ -52,8 +52,7 @@ public class MainMenuTests : GameTest
         Assert.Equal("unlocked", Sprite("level1"));
         Assert.Equal("locked", Sprite("level2"));
         Assert.Equal("unlocked", Sprite("level3"));
-        var stars = GameObject.Find("level1").GetComponent<Level>().stars;
-        Assert.Equal(new[] { "fill", "fill", "empty" }, Array.ConvertAll(stars, s => s.sprite.name));
+        Assert.Contains("level1 [unlocked]\n    Label \"1\"\n    Star1 [fill]\n    Star2 [fill]\n    Star3 [empty]\n", Runner.Print());
 
         Play("click level2");
         Assert.Equal("MainMenu", Scene);

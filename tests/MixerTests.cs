@@ -82,11 +82,11 @@ public class MixerTests : GameTest
         File.WriteAllText(Path.Combine(card, "notes.txt"), "");
         Environment.SetEnvironmentVariable("SECONDARY_STORAGE", "/no/such/card:" + card);
         Play("click Pause", "click Restart", "click SdCard1");
+        Environment.SetEnvironmentVariable("SECONDARY_STORAGE", null);
         Assert.False(Active("NoSdCard"));
         Assert.Contains("  SdCardPanel\n    SdCardClose\n    a.ogg \"a.ogg\"\n    b.mp3 \"b.mp3\"\n    c.wav \"c.wav\"\n", Runner.Print());
 
         Play("click b.mp3", "wait 0.5");
-        Environment.SetEnvironmentVariable("SECONDARY_STORAGE", null);
         Directory.Delete(card, true);
         Assert.False(Active("SdCardPanel"));
         Assert.Equal("sdcard-set", Sprite("SdCard1"));
