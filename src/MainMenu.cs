@@ -122,10 +122,6 @@ public class MainMenu : MonoBehaviour
             if (!tutorial && LevelsInfo.HasLevels)
             {
                 state = State.Levels;
-                if (AdsManager.Instance != null)
-                {
-                    AdsManager.Instance.ShowInterstitial();
-                }
                 LevelsButton();
             }
             else if (LevelsInfo.HasLevels && state == State.Tutorial)
@@ -193,7 +189,10 @@ public class MainMenu : MonoBehaviour
                 state = State.Menu;
                 break;
             case State.Menu:
-                AdsManager.Instance.ShowInterstitial();
+                if (AdsManager.Instance != null)
+                {
+                    AdsManager.Instance.ShowInterstitial();
+                }
                 mainPanel.SetActive(false);
                 exitPanel.SetActive(true);
                 state = State.Exit;

@@ -72,7 +72,10 @@ public class MainMenuTests : GameTest
         Assert.True(Active("ExitPanel"));
         Play("click ExitNo");
         Assert.True(Active("MainPanel"));
-        Play("key Escape", "click ExitYes");
+        AdsManager.Instance = null;
+        Play("key Escape");
+        Assert.True(Active("ExitPanel"));
+        Play("click ExitYes");
         Assert.True(Runner.Quit);
     }
 
