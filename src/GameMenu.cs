@@ -113,7 +113,10 @@ public class GameMenu : MonoBehaviour
         tScale = Time.timeScale;
         Time.timeScale = 0;
         ChangeState(State.Pause);
-        AdsManager.Instance.ShowInterstitial();
+        if (AdsManager.Instance != null)
+        {
+            AdsManager.Instance.ShowInterstitial();
+        }
         MApplication.instance.pause = true;
     }
 

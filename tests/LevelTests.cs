@@ -26,6 +26,9 @@ public class LevelTests : GameTest
         Assert.False(MApplication.instance.pause);
         Play("key Escape", "click Resume");
         Assert.Equal(0.5f, Time.timeScale);
+        AdsManager.Instance = null;
+        Play("click Pause");
+        Assert.True(MApplication.instance.pause);
     }
 
     [Fact]
