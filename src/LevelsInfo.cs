@@ -27,9 +27,9 @@ public class LevelsInfo : MonoBehaviour
         HasLevels = hasLevels;
 
         // Fixing levels count to match the build index in the File->Build Settings
-        if (!onlyOneLvlsScene && LevelsCount > SceneManager.sceneCountInBuildSettings + 1)
+        if (!onlyOneLvlsScene && LevelsCount > SceneManager.sceneCountInBuildSettings - 1)
         {
-            Debug.LogError("ERROR: 'LevelsCount > Application.levelCount + 1'");
+            Debug.LogError("ERROR: 'LevelsCount > Application.levelCount - 1'");
             LevelsCount = levelsCount = SceneManager.sceneCountInBuildSettings - 1;
         }
 
