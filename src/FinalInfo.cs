@@ -12,7 +12,7 @@ public class FinalInfo : MonoBehaviour
     // Active the next level button if the player won
     void OnEnable()
     {
-        // Scores is -1 when the game ended through OnEnd(bool); line 371 then hides the score
+        // Scores is -1 when the game ended through OnEnd(bool); the last line then hides the score
         // panel.
         int scores = GameMenu.Instance.Scores;
         bool won = GameMenu.Instance.Won;
