@@ -4,9 +4,6 @@ using UnityEngine.UI;
 public class RecordIndicatorPanelScript : MonoBehaviour
 {
 	public Text FilePathText;
-	public RecordIndicatorPanelScript ()
-	{ 
-	}
 
 	public void Initialize (string path)
 	{
