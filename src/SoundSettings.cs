@@ -23,10 +23,10 @@ public class SoundSettings : MonoBehaviour {
         soundVolume.value = MSound.volume;
         musicVolume.value = MMusic.volume;
         // The on/off icons mirror the volume: exactly one of each pair is shown.
-        soundOn.SetActive(MSound.volume > 0 ? true : false);
-        soundOff.SetActive(MSound.volume == 0 ? true : false);
-        musicOn.SetActive(MMusic.volume > 0 ? true : false);
-        musicOff.SetActive(MMusic.volume == 0 ? true : false);
+        soundOn.SetActive(MSound.volume > 0);
+        soundOff.SetActive(MSound.volume == 0);
+        musicOn.SetActive(MMusic.volume > 0);
+        musicOff.SetActive(MMusic.volume == 0);
     }
 
     public void Sound()
@@ -38,8 +38,8 @@ public class SoundSettings : MonoBehaviour {
         // Moving the slider may also fire SoundSlider_OnUpdate if it is wired to the value change,
         // which writes the same value.
         soundVolume.value = MSound.volume;
-        soundOn.SetActive(MSound.volume > 0 ? true : false);
-        soundOff.SetActive(MSound.volume == 0 ? true : false);
+        soundOn.SetActive(MSound.volume > 0);
+        soundOff.SetActive(MSound.volume == 0);
     }
     public void Music()
     {
@@ -47,8 +47,8 @@ public class SoundSettings : MonoBehaviour {
         MApplication.instance.profile.musicVolume = volume;
         MMusic.volume = volume;
         musicVolume.value = MMusic.volume;
-        musicOn.SetActive(MMusic.volume > 0 ? true : false);
-        musicOff.SetActive(MMusic.volume == 0 ? true : false);
+        musicOn.SetActive(MMusic.volume > 0);
+        musicOff.SetActive(MMusic.volume == 0);
     }
 
     public void MusicSlider_OnUpdate()
@@ -57,15 +57,15 @@ public class SoundSettings : MonoBehaviour {
         var volume = musicVolume.value;
         MApplication.instance.profile.musicVolume = volume;
         MMusic.volume = volume;
-        musicOn.SetActive(MMusic.volume > 0 ? true : false);
-        musicOff.SetActive(MMusic.volume == 0 ? true : false);
+        musicOn.SetActive(MMusic.volume > 0);
+        musicOff.SetActive(MMusic.volume == 0);
     }
     public void SoundSlider_OnUpdate()
     {
         float volume = soundVolume.value;
         MApplication.instance.profile.soundVolume = volume;
         MSound.volume = volume;
-        soundOn.SetActive(MSound.volume > 0 ? true : false);
-        soundOff.SetActive(MSound.volume == 0 ? true : false);
+        soundOn.SetActive(MSound.volume > 0);
+        soundOff.SetActive(MSound.volume == 0);
     }
 }
