@@ -73,8 +73,7 @@ public class Energy : MonoBehaviour
 		_count = startEnergy;
         // Elapsed ticks since the last launch are added to the stock of time not yet turned into
         // energy.
-        long dif = NowTimeLaunched - LastTimeLaunched;
-        TimeStock += dif;
+        TimeStock += NowTimeLaunched - LastTimeLaunched;
         LastTimeLaunched = DateTime.Now.Ticks;
         TimeSpan ts = new TimeSpan(TimeStock);
 
@@ -86,9 +85,8 @@ public class Energy : MonoBehaviour
             if (counts > 0)
             {
                 ChangeEnergy(counts);
-                TimeSpan rest = new TimeSpan(0, restoreInMinutes, 0);
                 // Keeps only the part of an interval not yet spent on energy.
-                TimeStock %= rest.Ticks;
+                TimeStock %= new TimeSpan(0, restoreInMinutes, 0).Ticks;
             }
         }
         label.text = count.ToString() + " / " + maxEnergy.ToString();
