@@ -51,7 +51,7 @@ public class LevelsInfo : MonoBehaviour
         {
             Level button = Instantiate(buttonPrefab);
             button.transform.SetParent(container.transform, false); // Parenting
-            button.transform.localScale = new Vector3(1, 1, 1);
+            button.transform.localScale = Vector3.one;
             button.name = "level" + i;
             button.levelID = i;
         }

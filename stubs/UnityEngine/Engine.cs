@@ -181,6 +181,7 @@ namespace UnityEngine
     {
         public float x, y, z;
         public static readonly Vector3 zero = new Vector3(0, 0, 0);
+        public static readonly Vector3 one = new Vector3(1, 1, 1);
 
         public Vector3(float x, float y, float z)
         {

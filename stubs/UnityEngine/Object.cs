@@ -226,7 +226,7 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         public Transform parent { get; internal set; }
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
         public void SetParent(Transform parent, bool worldPositionStays)
