@@ -60,23 +60,20 @@ public class LevelsInfo : MonoBehaviour
     // Method to get status of level
     public static bool GetStatus(int levelID)
     {
-        string key = "levelStatus" + levelID;
         // Stored as the strings "true"/"false"; a missing key means locked.
-        return PlayerPrefs.GetString(key, "false") == "true"; // возвращает true если уровень доступен
+        return PlayerPrefs.GetString("levelStatus" + levelID, "false") == "true"; // возвращает true если уровень доступен
     }
 
     // Method to get how many stars player have at level
     public static int GetProgress(int levelID)
     {
-        string key = "levelProgress" + levelID;
-        return PlayerPrefs.GetInt(key, 0);
+        return PlayerPrefs.GetInt("levelProgress" + levelID, 0);
     }
 
     // Method for saving level status in PlayerPrefs
     public static void SetStatus(int levelID, bool unlocked)
     {
-        string s = unlocked ? "true" : "false";
-        PlayerPrefs.SetString("levelStatus" + levelID, s); // Список уровней ключи = levelStatus1, levelStatus2, levelStatus3  и данные true или false
+        PlayerPrefs.SetString("levelStatus" + levelID, unlocked ? "true" : "false"); // Список уровней ключи = levelStatus1, levelStatus2, levelStatus3  и данные true или false
         PlayerPrefs.Save();
     }
 
