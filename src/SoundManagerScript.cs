@@ -60,7 +60,7 @@ public class SoundManagerScript : MonoBehaviour
     /// </summary>
     public void ResetMainLoopAudio(int index)
     {
-        (_mainLoops[index].GetComponent<AudioSource>()).clip = _mainLoopClips[index];
+        _mainLoops[index].GetComponent<AudioSource>().clip = _mainLoopClips[index];
     }
 
     public void SetSdCardButton(int index)
@@ -89,7 +89,7 @@ public class SoundManagerScript : MonoBehaviour
                 LoadingSlider.gameObject.SetActive(false);
                 SdCardPanelScript.Instance.OnCloseButtonClick();
                 SetSdCardButton(index);
-                (_mainLoops[index].GetComponent<AudioSource>()).clip = data.audioClip;
+                _mainLoops[index].GetComponent<AudioSource>().clip = data.audioClip;
                 break;
             }
             yield return new WaitForEndOfFrame();
