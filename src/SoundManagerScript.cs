@@ -10,8 +10,8 @@ using UnityEngine.UI;
 /// </summary>
 public class SoundManagerScript : MonoBehaviour
 {
-    public delegate void Container();
-    public event Container SyncroEvent;
+    public delegate void SyncroHandler();
+    public event SyncroHandler SyncroEvent;
     public static SoundManagerScript Instance;
     public SdCardScript[] SdCardButtons;
     public Sprite[] LoopButtonSprites;
