@@ -23,7 +23,7 @@ public class SliderBaseScript : MonoBehaviour
     /// <summary>
     /// No-op hook; subclasses override it to react to slider values.
     /// </summary>
-    public virtual void OnValueChange(float a)
+    public virtual void OnValueChange(float value)
     {
         
     }

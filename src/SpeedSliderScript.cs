@@ -1,7 +1,7 @@
 public class SpeedSliderScript : SliderBaseScript
 {
-    public override void OnValueChange(float a)
+    public override void OnValueChange(float value)
     {
-        LinkedSound.SetSpeed(a);
+        LinkedSound.SetSpeed(value);
     }
 }

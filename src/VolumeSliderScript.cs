@@ -1,7 +1,7 @@
 public class VolumeSliderScript : SliderBaseScript
 {
-    public override void OnValueChange(float a)
+    public override void OnValueChange(float value)
     {
-        LinkedSound.SetVolume(a);
+        LinkedSound.SetVolume(value);
     }
 }
